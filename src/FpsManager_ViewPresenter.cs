@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Fps manager_ view presenter.
+/// </summary>
+public class FpsManager_ViewPresenter : MonoBehaviour
+{
+    public FPSPlayer _fpsPlayer;
+}
