@@ -247,12 +247,12 @@ public class Checkpoint : MonoBehaviour
         //Shut down Tasks Canvas
         mUIController.Fps_Panel._targetCountPanel.gameObject.SetActive(false);
 
-        Get_Next_Checkpoint();
         if (_checkpointType != eCheckpointType.Finish_Line)
         {
             // The finish line gives no bonus since the level ends there.
             GetComponentInParent<CheckpointManager_ViewPresenter>().Add_Bonus_Time(remainingTimer_local);
         }
+        Get_Next_Checkpoint();
     }
 
     private void Get_Next_Checkpoint()
@@ -272,7 +272,7 @@ public class Checkpoint : MonoBehaviour
         {
             Debug.Log("Level Completed");
 
-            gameObject.SendMessageUpwards("Set_Remaining_Timer", _checkpointTimer);
+            gameObject.SendMessageUpwards("Set_Remaining_Timer", (minutes * 60) + seconds);
             _EventManager.OnLevelPassed.Invoke();
             //Invoke level complete event
         }

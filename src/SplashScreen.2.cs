@@ -10,6 +10,6 @@ public class SplashScreen : MonoBehaviour {
 	}
 
 	void ChangeScene() {
-		SceneManager.LoadScene("Scene_Menu");
+		SceneManager.LoadScene("Scene_MainMenu");
 	}
 }

@@ -26,7 +26,7 @@ public class TutorialUIManager : MonoBehaviour {
 	public void Objective_OK_Pressed(){
 		_objectivePanel.gameObject.SetActive (false);
 
-		Invoke ("Next_Objective", 7f);
+		mTutorialManager.Invoke ("Next_Objective", 7f);
 	}
 
 	// Resetting the level

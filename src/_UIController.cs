@@ -341,7 +341,7 @@ public class _UIController : MonoBehaviour
     public void Buy_Item()
     {
         Debug.Log("Buy Item Called");
-        IAPPlugin.BuyProduct("com.alsavo.removeads");
+        IAPPlugin.BuyProduct(_GameManager.RemoveAds_IAP_Key);
     }
 
     private void PurchaseSuccessfull(string category, string id, float amount)
@@ -350,7 +350,7 @@ public class _UIController : MonoBehaviour
         Debug.Log("Purchase Successfull called");
         // Only the remove-ads product disables ads and destroys the banner; other products are
         // ignored.
-        if (id == "com.alsavo.removeads")
+        if (id == _GameManager.RemoveAds_IAP_Key)
         {
             _AdsManager.mShowAds = false;
             MoPubAds.destroyBanner();

@@ -1,0 +1,5 @@
+public interface IPausable
+{
+	void OnGamePause ();
+	void OnGameResume ();
+}
