@@ -160,7 +160,7 @@ public static class Commands
 		for (int i = 0; i < frames && !Engine.quitRequested; i++)
 		{
 			Frames(1);
-			if (message == "OnTriggerStay" && player && trigger)
+			if (message == "OnTriggerStay" && player && player.isActiveAndEnabled && trigger.activeInHierarchy)
 				player.SendMessage(message, trigger.GetComponent<Collider>());
 		}
 		return "";

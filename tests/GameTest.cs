@@ -17,7 +17,7 @@ using Object = UnityEngine.Object;
 public abstract class GameTest : IDisposable
 {
 	protected readonly List<string> Log = new List<string>();
-	readonly List<string> exceptions = new List<string>();
+	protected readonly List<string> exceptions = new List<string>();
 
 	protected GameTest()
 	{
@@ -34,7 +34,7 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		Assert.Empty(exceptions);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
 	/// <summary>Loads one of the player's scenes and runs its first frame; with frames 1 its Starts are still to come.</summary>

@@ -35,7 +35,7 @@ namespace DG.Tweening
 			foreach (Tween t in tweens.ToArray())
 			{
 				t.elapsed += deltaTime;
-				float p = t.duration <= 0 ? 1 : Mathf.Clamp01(t.elapsed / t.duration);
+				float p = t.elapsed >= t.duration - 1e-4f ? 1 : t.elapsed / t.duration;
 				if (t.target)
 					t.apply(p);
 				if (p >= 1 || !t.target)
