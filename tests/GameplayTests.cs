@@ -90,15 +90,17 @@ public class GameplayTests : GameTest
 	public void Targets_pop_up_after_their_lift_time_and_drop_after_their_drop_time_unless_hit()
 	{
 		StartLevel(1);
-		Assert.False(Logged("Enemy1 trigger PopTarget"));
+		Animator enemy1 = Go("Enemy1").GetComponent<Animator>(), enemy2 = Go("Enemy2").GetComponent<Animator>();
+		Assert.False(enemy1.GetBool("PopTarget"));
 		Run("wait 2");
-		Assert.True(Logged("Enemy1 trigger PopTarget"));
+		Assert.True(enemy1.GetBool("PopTarget"));
 		Run("shoot Enemy2 Bodyshot", "wait 19");
-		Assert.False(Logged("Enemy1 trigger DropTarget"));
+		Assert.False(enemy1.GetBool("DropTarget"));
 		Run("wait 1");
-		Assert.True(Logged("Enemy1 trigger DropTarget"));
-		Assert.Equal(0, Go("Enemy1").transform.childCount);
-		Assert.False(Logged("Enemy2 trigger DropTarget"));
+		Assert.True(enemy1.GetBool("DropTarget"));
+		Assert.Equal(0, enemy1.transform.childCount);
+		Assert.True(enemy2.GetBool("TargetShot"));
+		Assert.False(enemy2.GetBool("DropTarget"));
 	}
 
 	[Fact]

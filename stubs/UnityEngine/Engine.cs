@@ -52,7 +52,6 @@ namespace UnityEngine
 		public static void Frame(float step = 1f / 30f)
 		{
 			frameCount++;
-			Time.unscaledDeltaTime = step;
 			Time.deltaTime = step * Time.timeScale;
 			time += Time.deltaTime;
 			RunStarts();

@@ -115,8 +115,6 @@ namespace UnityEngine
 			return c;
 		}
 
-		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-
 		public void SendMessage(string methodName, object value = null) { Engine.Send(this, methodName, value, true); }
 		public void SendMessageUpwards(string methodName, object value = null) { transform.SendMessageUpwards(methodName, value); }
 
@@ -216,8 +214,6 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.target == this); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.target == this && i.method == methodName); }
 
 		/// <summary>Runs the routine at once up to its first yield.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -227,8 +223,6 @@ namespace UnityEngine
 				Engine.coroutines.Add(c);
 			return c;
 		}
-
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	/// <summary>World position is the parent's world position plus the local one; rotations compose.</summary>
@@ -240,7 +234,7 @@ namespace UnityEngine
 		public Quaternion localRotation = Quaternion.identity;
 		public Vector3 localScale = Vector3.one;
 
-		public Transform parent { get { return _parent; } set { SetParent(value); } }
+		public Transform parent { get { return _parent; } }
 		public Transform root { get { return _parent is null ? this : _parent.root; } }
 		public int childCount { get { return _children.Count; } }
 		public Transform GetChild(int index) { return _children[index]; }
@@ -267,14 +261,10 @@ namespace UnityEngine
 			set { localRotation = _parent is null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp) { rotation = Quaternion.LookRotation(worldPosition - position, worldUp); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 	}

@@ -12,10 +12,9 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, unscaledDeltaTime;
+		public static float deltaTime;
 		public static float timeScale = 1;
 		public static float time { get { return (float)Engine.time; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public static class Screen
@@ -24,7 +23,7 @@ namespace UnityEngine
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
-	public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32 }
+	public enum KeyCode { None = 0, Return = 13, Escape = 27 }
 
 	/// <summary>A key or button is down or up for the one frame after the host presses or releases it.</summary>
 	public static class Input
@@ -68,7 +67,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void SetFloat(string key, float value) { Values[key] = value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteAll() { Values.Clear(); }
 
 		public static void Save()
@@ -83,7 +81,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Write(message, LogType.Log); }
-		public static void LogWarning(object message) { Write(message, LogType.Warning); }
 		public static void LogError(object message) { Write(message, LogType.Error); }
 		public static void LogException(Exception e) { Write(e, LogType.Exception); }
 		public static void ClearDeveloperConsole() { }
@@ -175,15 +172,22 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip c) { Debug.Log("AudioSource " + name + " plays once " + c?.name); }
 	}
 
+	/// <summary>Keeps its parameters; a trigger is a bool that stays set (no state machine consumes it).</summary>
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		public void SetTrigger(string trigger) { Debug.Log("Animator " + name + " trigger " + trigger); }
+
+		public void SetTrigger(string trigger)
+		{
+			bools[trigger] = true;
+			Debug.Log("Animator " + name + " trigger " + trigger);
+		}
+
 		public void SetBool(string key, bool value) { bools[key] = value; }
 		public bool GetBool(string key) { return bools.TryGetValue(key, out bool v) && v; }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight }
+	public enum TextAnchor { UpperLeft }
 
 	public class GUIStyleState { public Color textColor = Color.black; }
 

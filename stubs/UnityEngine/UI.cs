@@ -10,7 +10,6 @@ namespace UnityEngine.Events
 	{
 		readonly List<UnityAction> listeners = new List<UnityAction>();
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 		public virtual void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
 }
@@ -25,7 +24,6 @@ namespace UnityEngine.UI
 	public class Text : Graphic
 	{
 		public string text = "";
-		public Font font;
 	}
 
 	public class Image : Graphic
