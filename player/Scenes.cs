@@ -295,7 +295,10 @@ public static class Scenes
 			Add<CutSceneManager_ViewPresenter>("Cutscene", level.transform)._cutSceneObjective = goal._primaryObjective[0];
 		}
 		if (n == 3)
+		{
+			goal._enemies = 1;
 			Add<EnemyDamageManager>("Soldier", level.transform)._opponentType = eTargetType.Enemy;
+		}
 	}
 
 	/// <summary>Child 0 holds its ObjectiveManager; a trigger, when given, follows it.</summary>

@@ -81,7 +81,20 @@ public class EnemyDamageManager : MonoBehaviour
         Death();
     }
 
+    private bool _isDead;
+
+    /// <summary>
+    /// Once health reaches 0: an enemy counts toward the level's objective, which is checked
+    /// again, and the body leaves play.
+    /// </summary>
     void Death()
     {
+        if (_health > 0 || _isDead)
+            return;
+        _isDead = true;
+        if (_opponentType == eTargetType.Enemy)
+            mLevelManager._active_Level._objectivesAchieved._enemies++;
+        mLevelManager._active_Level.Update_Level();
+        Destroy(gameObject);
     }
 }

@@ -290,7 +290,7 @@ public class Level : MonoBehaviour {
 	public void Start_Cutscene_Completed(){
 		Debug.Log ("Start Cutscene completed");
 		_cutsceneManager.gameObject.SetActive (false);
-		mControllersManager.Toggle_Controller (true, null);
+		Initialize_Level ();
 	}
 
 	public void Set_Remaining_Timer(float timer){

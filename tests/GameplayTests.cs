@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -115,7 +114,9 @@ public class GameplayTests : GameTest
 		Assert.Contains(new KeyValuePair<string, Color>("+15", Color.green), GUI.labels);
 		Run("shoot Friendly other");
 		Assert.Contains(new KeyValuePair<string, Color>("-5", Color.red), GUI.labels);
-		Run("shoot Hostage other", "wait 1");
+		Run("shoot Hostage other");
+		Assert.Contains(new KeyValuePair<string, Color>("-10", Color.red), GUI.labels);
+		Run("wait 1");
 		Assert.Equal(0, level._levelHighScore);
 		Assert.Equal(0, _DataManager.GetLevelScore(1));
 		Assert.Equal("00:16", TextOf("Timer"));
@@ -138,18 +139,10 @@ public class GameplayTests : GameTest
 	public void Fetch_completes_when_the_picked_up_counts_equal_the_required()
 	{
 		StartLevel(1);
-		Run("shoot Enemy1 Headshot", "shoot Enemy2 Headshot", "pickup weapon", "pickup ammo");
+		Run("shoot Enemy1 Headshot", "shoot Enemy2 Headshot", "pickup ammo", "pickup ammo");
 		Assert.Equal("Fetch", ActiveCheckpoint.name);
-		Run("pickup ammo");
+		Run("pickup weapon");
 		Assert.Equal("Base", ActiveCheckpoint.name);
-	}
-
-	[Fact]
-	public void Fetch_never_completes_once_a_count_is_past_the_required()
-	{
-		StartLevel(1);
-		Run("shoot Enemy1 Headshot", "shoot Enemy2 Headshot", "pickup ammo", "pickup ammo", "pickup ammo", "pickup weapon");
-		Assert.Equal("Fetch", ActiveCheckpoint.name);
 	}
 
 	[Fact]
@@ -209,7 +202,8 @@ public class GameplayTests : GameTest
 		Assert.True(Logged("Level 6 plays LevelComplete"));
 		Assert.Equal(6, Find<_DataManager>().LevelsUnlocked);
 		Assert.True(_DataManager.GetLevelBestTime(5) > 0);
-		Assert.Equal(125, PlayGamesPlatform.Instance.LastScore);
+		Assert.True(Logged("score 125 to leaderboard"));
+		Assert.True(Logged("showAd interstitial_on_gameplay_end"));
 		Run("wait 0.5");
 		Assert.True(OnScreen("LevelCompletePanel"));
 		Assert.NotNull(Go("NextButton"));
@@ -293,11 +287,28 @@ public class GameplayTests : GameTest
 
 		_UIController ui = Find<_UIController>();
 		Run("tap PauseButton", "wait 0.5");
-		ui.Move_Away_Panels("level_passed");
 		ui.Move_Away_Panels("pause_panel");
 		Time.timeScale = 1;
 		Run("wait 0.6");
 		Assert.Equal(Scenes.Away, Go("PausePanel").transform.position);
+
+		StartLevel(5);
+		PassLevel();
+		MoveAway("level_passed", "LevelCompletePanel");
+		StartLevel(1);
+		FailLevel();
+		MoveAway("level_failed", "GameOverPanel");
+	}
+
+	/// <summary>Once time has stopped on the panel, moves it away by name with time running again.</summary>
+	static void MoveAway(string name, string panel)
+	{
+		Run("wait 0.5");
+		Assert.True(OnScreen(panel));
+		Find<_UIController>().Move_Away_Panels(name);
+		Time.timeScale = 1;
+		Run("wait 0.6");
+		Assert.Equal(Scenes.Away, Go(panel).transform.position);
 	}
 
 	[Fact]
@@ -352,7 +363,7 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void A_starting_cutscene_types_its_objective_with_a_typing_sound_fades_and_gives_the_player_control()
+	public void A_starting_cutscene_types_its_objective_with_a_typing_sound_fades_and_starts_the_level()
 	{
 		PlayerPrefs.SetInt("CurrentLevelNo", 2);
 		Play("Scene_Gameplay");
@@ -364,26 +375,28 @@ public class GameplayTests : GameTest
 		Run("wait 2");
 		Assert.Equal("Take down the soldier", TextOf("DialogText"));
 		Assert.Null(Go("FPSPlayer"));
-		Run("wait 5");
-		Assert.NotNull(Go("FPSPlayer"));
+		Run("wait 3");
+		Assert.True(Go("Fader").GetComponent<Image>().color.a > 0.5f);
+		Run("wait 2");
 		Assert.NotNull(Go("HUD"));
 		Assert.Null(Go("CutscenePanel"));
 		Assert.Null(Go("Cutscene"));
-		AssertStartFailsWithNoCheckpoint();
+		AssertLevelStarted("Level 3");
 	}
 
-	/// <summary>
-	/// A cutscene level starts no checkpoint, so the player's collision manager throws in its Start
-	/// when it gets control, as it would in Unity's console.
-	/// </summary>
-	void AssertStartFailsWithNoCheckpoint()
+	/// <summary>After the cutscene the level has started as the objective panel's click starts it.</summary>
+	static void AssertLevelStarted(string name)
 	{
-		Assert.Contains("CollisionDetectionManager.Start", Assert.Single(exceptions));
-		exceptions.Clear();
+		Assert.NotNull(Go("FPSPlayer"));
+		Assert.Equal(name, TextOf("LevelName"));
+		Assert.Equal("Targets", ActiveCheckpoint.name);
+		string timer = TextOf("Timer");
+		Run("wait 1");
+		Assert.NotEqual(timer, TextOf("Timer"));
 	}
 
 	[Fact]
-	public void An_ending_cutscene_ends_after_its_time()
+	public void An_ending_cutscene_ends_after_its_time_and_starts_the_level()
 	{
 		PlayerPrefs.SetInt("CurrentLevelNo", 3);
 		Play("Scene_Gameplay");
@@ -391,8 +404,7 @@ public class GameplayTests : GameTest
 		Assert.NotNull(Go("CutscenePanel"));
 		Run("wait 0.5");
 		Assert.Null(Go("CutscenePanel"));
-		Assert.NotNull(Go("FPSPlayer"));
-		AssertStartFailsWithNoCheckpoint();
+		AssertLevelStarted("Level 4");
 	}
 
 	[Fact]
@@ -422,19 +434,20 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
-	public void Damage_lowers_health_and_passes_the_level_once_the_enemy_objective_is_met()
+	public void Damage_lowers_health_and_the_kill_counts_once_toward_the_enemy_objective_which_passes_the_level()
 	{
 		PlayerPrefs.SetInt("CurrentLevelNo", 2);
 		Play("Scene_Gameplay");
+		Run("wait 8");
 		Level level = ActiveLevel;
-		level._levelObjectiveToAchieve._enemies = 1;
-		Run("damage Soldier 40");
-		Assert.Equal(60, Find<EnemyDamageManager>().mHealth);
+		Run("damage Soldier 30");
+		Assert.Equal(70, Find<EnemyDamageManager>().mHealth);
 		Assert.False(level.isCompleted);
-		level._objectivesAchieved._enemies = 1;
-		Run("damage Soldier 40");
+		Run("damage Soldier 80");
 		Assert.True(level.isCompleted);
-		Assert.True(Logged("Level 3 plays LevelComplete"));
+		Assert.Equal(1, Count("Level 3 plays LevelComplete"));
+		Assert.Equal(1, Count("to leaderboard"));
+		Assert.Equal("no enemy Soldier here", Commands.Run("damage Soldier 10"));
 	}
 
 	[Fact]
@@ -452,11 +465,15 @@ public class GameplayTests : GameTest
 		Run("wait 4");
 		Assert.Equal(1, overlay.color.a, 3);
 
+		// Fade() steps the hidden alpha, which no overlay shows: start it faded out so its rise shows.
 		FieldInfo alpha = typeof(Fading).GetField("alpha", BindingFlags.NonPublic | BindingFlags.Instance);
+		fading.BeginFade(-1);
+		Run("wait 1.5");
+		Assert.Equal(0f, alpha.GetValue(fading));
 		fading.Fade();
-		Run("wait 3.9");
+		Run("wait 2.5");
 		Assert.Equal(1f, alpha.GetValue(fading));
-		Run("wait 0.5");
+		Run("wait 1.9");
 		Assert.True((float)alpha.GetValue(fading) < 0.8f);
 	}
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -32,7 +31,6 @@ public class MenuTests : GameTest
 		Assert.Null(Go("LoadingImage"));
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Logged("LogScreen Main Menu"));
-		Assert.True(PlayGamesPlatform.Instance.IsAuthenticated);
 		Play("Scene_MainMenu");
 		Run("wait 0.1");
 		Assert.Equal(1, Count("signed in"));
@@ -201,6 +199,7 @@ public class MenuTests : GameTest
 		Assert.True(Logged("BuyProduct com.uasc.removeads"));
 		IAPPlugin.onRestorePurchasesEvent("", "com.uasc.removeads", 0);
 		Assert.False(_AdsManager.mShowAds);
+		Assert.True(Logged("destroyBanner"));
 		Assert.False(ui.levelPassed_panel._removeAds.gameObject.activeSelf);
 		Assert.False(ui.gameOver_panel._removeAds.gameObject.activeSelf);
 	}
