@@ -3,7 +3,7 @@
 // listener; showing it reports "show", "incentivized_result_complete" and "hide".
 using UnityEngine;
 
-public enum MoPubAdPosition { MoPubAdPositionTop, MoPubAdPositionBottom }
+public enum MoPubAdPosition { MoPubAdPositionBottom }
 
 public static class MoPubAds
 {

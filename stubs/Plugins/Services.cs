@@ -21,24 +21,13 @@ public class GooglePlugin : MonoBehaviour
 
 namespace GooglePlayGames
 {
-	/// <summary>Signs in and keeps the last submitted leaderboard score.</summary>
+	/// <summary>Signs in and submits leaderboard scores; each logs one line.</summary>
 	public class PlayGamesPlatform
 	{
 		public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
-		public bool IsAuthenticated { get; private set; }
-		public long LastScore { get; private set; }
 
-		public void Authenticate()
-		{
-			IsAuthenticated = true;
-			Debug.Log("PlayGamesPlatform: signed in");
-		}
-
-		public void ReportScore(long score, string board)
-		{
-			LastScore = score;
-			Debug.Log("PlayGamesPlatform: score " + score + " to " + board);
-		}
+		public void Authenticate() { Debug.Log("PlayGamesPlatform: signed in"); }
+		public void ReportScore(long score, string board) { Debug.Log("PlayGamesPlatform: score " + score + " to " + board); }
 	}
 }
 

@@ -182,7 +182,7 @@ namespace UnityEngine
 				mb._awoken = true;
 				Call(mb, "Awake");
 			}
-			if (mb._destroyed || !mb._enabled || mb._onEnabled || !mb.gameObject.activeInHierarchy)
+			if (mb._destroyed || mb._onEnabled || !mb.gameObject.activeInHierarchy)
 				return;
 			mb._onEnabled = true;
 			Call(mb, "OnEnable");
@@ -196,14 +196,6 @@ namespace UnityEngine
 				return;
 			mb._onEnabled = false;
 			Call(mb, "OnDisable");
-		}
-
-		internal static void Refresh(MonoBehaviour mb)
-		{
-			if (mb._enabled && mb.gameObject.activeInHierarchy)
-				Enable(mb);
-			else
-				Disable(mb);
 		}
 
 		/// <summary>Its own components first, then each child still active at that moment.</summary>

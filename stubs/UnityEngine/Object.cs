@@ -191,20 +191,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		internal bool _enabled = true;
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value)
-					return;
-				_enabled = value;
-				if (this is MonoBehaviour mb)
-					Engine.Refresh(mb);
-			}
-		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
+		public bool isActiveAndEnabled { get { return gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		public static float deltaTime;
 		public static float timeScale = 1;
-		public static float time { get { return (float)Engine.time; } }
 	}
 
 	public static class Screen
@@ -75,7 +74,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Log, Exception }
 
 	/// <summary>Writes each line to standard error, the player's log.</summary>
 	public static class Debug
@@ -126,7 +125,7 @@ namespace UnityEngine
 		public bool isDone;
 	}
 
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+	public enum FullScreenMovieControlMode { Hidden }
 
 	public static class Handheld
 	{
@@ -161,7 +160,7 @@ namespace UnityEngine
 	}
 
 	public class AudioClip : Object { public AudioClip(string name) { this.name = name; } }
-	public class Texture2D : Object { public Texture2D(string name) { this.name = name; } }
+	public class Texture2D : Object { }
 	public class Font : Object { public Font(string name) { this.name = name; } }
 
 	public class AudioSource : Behaviour
