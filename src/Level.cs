@@ -252,7 +252,7 @@ public class Level : MonoBehaviour {
 
    public void Update_Level(){
 		// Validate Level Objectives
-		if (objectivesAchieved = Check_Objectives ())
+		if (!isCompleted && (objectivesAchieved = Check_Objectives ()))
 			_EventManager.OnLevelPassed ();
 	}
 

@@ -30,11 +30,12 @@ public class ThidPersonExampleController : MonoBehaviour
         {
             movementVector = _mainCameraTransform.TransformDirection(inputVector);
             movementVector.y = 0;
-            // Normalized, so horizontal speed is one unit per second whatever the stick
+            // Normalized, so horizontal speed is MovementSpeed units per second whatever the stick
             // deflection.
             movementVector.Normalize();
 
             _transform.forward = movementVector;
+            movementVector *= MovementSpeed;
         }
 
         // Gravity is added afresh each frame rather than accumulated, so falling speed stays

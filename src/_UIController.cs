@@ -257,8 +257,8 @@ public class _UIController : MonoBehaviour
     //Listener to show pause panel
     public void Toggle_Pause(bool p_value)
     {
-        // Pausing freezes time after the 0.4s slide; unpausing restores time first so the
-        // slide-out can run.
+        // Pausing freezes time after the 0.4s slide; unpausing drops a freeze still pending and
+        // restores time first so the slide-out can run.
         if (p_value)
         {
             pause_panel.transform.DOMove(_samplePanelPosition.position, 0.4f);
@@ -268,6 +268,7 @@ public class _UIController : MonoBehaviour
         else
         {
             mGameManager.currentGameState = eGameState.Gameplay;
+            CancelInvoke("TimeScaleMethod");
             Time.timeScale = 1.0f;
             pause_panel.transform.DOMove(_sampleAwayPosition.position, 0.4f);
         }

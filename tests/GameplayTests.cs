@@ -326,6 +326,8 @@ public class GameplayTests : GameTest
 		Assert.Equal(eGameState.Gameplay, Find<_GameManager>().currentGameState);
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(OnScreen("PausePanel"));
+		Run("tap PauseButton", "wait 0.3", "tap ResumeButton", "wait 0.5");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

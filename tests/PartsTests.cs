@@ -115,12 +115,12 @@ public class PartsTests : GameTest
 		CnInputManager.SetAxis("Horizontal", 0.6f);
 		CnInputManager.SetAxis("Vertical", 0.8f);
 		Commands.Frames(30);
-		Near(new Vector3(-1, 0, 0), mover.position);
+		Near(new Vector3(1, 0, 0), mover.position);
 		mover.position = Vector3.zero;
 		CnInputManager.SetAxis("Horizontal", 0.5f);
 		CnInputManager.SetAxis("Vertical", 0.5f);
 		Commands.Frames(30);
-		Near(new Vector3(-1, 0, 0), mover.position);
+		Near(new Vector3(1, 0, 0), mover.position);
 	}
 
 	[Fact]
@@ -140,7 +140,7 @@ public class PartsTests : GameTest
 		ThidPersonExampleController controller = new GameObject().AddComponent<ThidPersonExampleController>();
 		CnInputManager.SetAxis("Horizontal", 1);
 		Commands.Frames(30);
-		Near(new Vector3(1, -9.81f, 0), controller.transform.position);
+		Near(new Vector3(10, -9.81f, 0), controller.transform.position);
 		Near(Vector3.right, controller.transform.forward);
 	}
 

@@ -40,7 +40,7 @@ namespace CustomJoystick
             }
 
             // convert and normalized to be relative to the camera and useable with move
-            var dir = _mainCameraTransform.InverseTransformDirection(closestDirection);
+            var dir = _mainCameraTransform.TransformDirection(closestDirection);
             // Height is dropped and the length normalized, giving one unit per second. If only a
             // vertical part is left, the result is zero and nothing moves.
             dir.y = 0;
