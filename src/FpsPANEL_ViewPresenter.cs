@@ -36,8 +36,8 @@ public class FpsPANEL_ViewPresenter : MonoBehaviour {
 	public GameObject _progressBar;
 
     private void Start() {
-        // Only level 0 keeps the objective panel visible at start; every other level hides it.
-        if (mGameplayManager.selectLevel != 0) {
+        // Only Level_1 keeps the objective panel visible at start; every other level hides it.
+        if (mGameplayManager.selectLevel != eLevelSelect.Level_1) {
             objectivePanel.SetActive(false);
         }
         // The progress bar and target count panel start hidden on every level.
